@@ -83,11 +83,13 @@ namespace SOLROTIA
                 OleDbCommand cmd = this.MyConn.CreateCommand();
                 cmd.CommandText = strsql;
                 OleDbDataAdapter dataadapter = new OleDbDataAdapter();
-                if (!DS.Tables.Contains(TableName))
+                // Each fill loads a new table: a grid bound to a table that is cleared and refilled
+                // keeps showing the old rows under Mono's DataGridView.
+                if (DS.Tables.Contains(TableName))
                 {
-                    DS.Tables.Add(new DataTable(TableName));
+                    DS.Tables.Remove(TableName);
                 }
-                else DS.Tables[TableName].Rows.Clear();
+                DS.Tables.Add(new DataTable(TableName));
                 dataadapter.SelectCommand = cmd;
                 DS.Tables[TableName].BeginLoadData();
                 dataadapter.Fill(DS.Tables[TableName]);

@@ -169,8 +169,7 @@ namespace SOLROTIA
 		{
 			// 先登录：登录窗口由本窗口拥有，确定后设置本窗口标题，取消则关闭本窗口
 			login = new Login();
-			login.Owner = this;
-			login.ShowDialog();
+			OpenDialog(login);
 			loaddatagrid();
 		}
 
@@ -191,11 +190,12 @@ namespace SOLROTIA
 			dataGridView1.DataSource = dataset.Tables["Table"];
 		}
 
-		//以本窗口为拥有者打开功能窗口
+		//以本窗口为拥有者打开对话框，关闭后释放
 		private void OpenDialog(Form dialog)
 		{
 			dialog.Owner = this;
 			dialog.ShowDialog();
+			dialog.Dispose();
 		}
 
 		private void menuAdd_Click(object sender, EventArgs e)

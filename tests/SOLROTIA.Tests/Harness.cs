@@ -73,17 +73,20 @@ namespace SOLROTIA.Tests
                 };
                 // Each step has a timer of its own, started before the step acts: a timer does not
                 // tick again while its handler waits in a modal dialog, but the next step's timer does.
+                // Outside modal dialogs the loop below takes the step itself (Application.DoEvents does
+                // not fire timers on every thread under Mono).
+                Action current = null;
                 Action schedule = null;
                 schedule = () =>
                 {
                     var step = steps[next];
                     var timer = new System.Windows.Forms.Timer { Interval = 40 };
                     timers.Add(timer);
-                    timer.Tick += delegate
+                    Action tick = () =>
                     {
                         try
                         {
-                            if (failure != null) { timer.Stop(); return; }
+                            if (failure != null || !timer.Enabled) return;
                             if (DateTime.Now > end) throw new TimeoutException("UI step " + next + " never became ready");
                             if (!step.ready()) return;
                             timer.Stop();
@@ -95,6 +98,8 @@ namespace SOLROTIA.Tests
                             fail(e);
                         }
                     };
+                    timer.Tick += delegate { tick(); };
+                    current = tick;
                     timer.Start();
                 };
                 if (steps.Length > 0) schedule();
@@ -104,6 +109,7 @@ namespace SOLROTIA.Tests
                     while (next < steps.Length && failure == null && DateTime.Now < end)
                     {
                         Application.DoEvents();
+                        current();
                         Thread.Sleep(10);
                     }
                     if (failure == null && next < steps.Length) failure = new TimeoutException("UI step " + next + " never became ready");
@@ -115,8 +121,9 @@ namespace SOLROTIA.Tests
                 timers.ForEach(t => t.Dispose());
             });
             ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
             ui.Start();
-            ui.Join();
+            if (!ui.Join(TimeSpan.FromSeconds(45))) throw new TimeoutException("the forms were still running after the last step");
             if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
         }
 

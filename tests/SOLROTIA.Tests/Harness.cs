@@ -7,7 +7,6 @@ using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
-using SOLROTIA;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -140,8 +139,7 @@ namespace SOLROTIA.Tests
         /// <summary>Acts on the form of this type once it shows.</summary>
         public static (Func<bool>, Action) When(Type form, Action<Form> act)
         {
-            Func<Form> open = () => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType() == form && f.Visible);
-            return (() => open() != null, () => act(open()));
+            return (() => Open(form) != null, () => act(Open(form)));
         }
 
         /// <summary>The main window as Server.Main opens it after the splash, logged in as admin.</summary>
@@ -175,7 +173,12 @@ namespace SOLROTIA.Tests
 
         public static T Open<T>() where T : Form
         {
-            return Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+            return (T)Open(typeof(T));
+        }
+
+        static Form Open(Type form)
+        {
+            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType() == form && f.Visible);
         }
 
         public static DataGridView Grid(Form form)
@@ -185,7 +188,7 @@ namespace SOLROTIA.Tests
 
         static Form MessageBox()
         {
-            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+            return Open(typeof(System.Windows.Forms.MessageBox).GetNestedType("MessageBoxForm", System.Reflection.BindingFlags.NonPublic));
         }
 
         public static T Get<T>(Control root, string name) where T : Control

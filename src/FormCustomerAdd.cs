@@ -600,33 +600,7 @@ namespace SOLROTIA
 
 		private void FormCustomerAdd_Load(object sender, System.EventArgs e)
 		{
-			// Each lookup table fills its dropdown from its first column only. All of them share
-			// one DataSet under distinct table names.
-			dbc.FillDataset("select * from SOLROTIACustomerFrom ","From",dataset);
-			foreach(DataRow dr in dataset.Tables["From"].Rows)
-			{
-				combkhly.Items.Add(dr[0].ToString());
-			}
-			dbc.FillDataset("select * from SOLROTIAIndustry ","Industry",dataset);
-			foreach(DataRow dr in dataset.Tables["Industry"].Rows)
-			{
-				combhylb.Items.Add(dr[0].ToString());
-			}
-			dbc.FillDataset("select * from SOLROTIACustomerStatus ","Status",dataset);
-			foreach(DataRow dr in dataset.Tables["Status"].Rows)
-			{
-				combkhzt.Items.Add(dr[0].ToString());
-			}
-			dbc.FillDataset("select * from SOLROTIACustomerCategory ","Category",dataset);
-			foreach(DataRow dr in dataset.Tables["Category"].Rows)
-			{
-				combkhlx.Items.Add(dr[0].ToString());
-			}
-			dbc.FillDataset("select * from SOLROTIACustomerReq ","Req",dataset);
-			foreach (DataRow dr in dataset.Tables["Req"].Rows)
-			{
-				combxqfl.Items.Add(dr[0].ToString());
-			}
+			FormCustomerFind.FillLists(dbc, dataset, combkhly, combhylb, combkhzt, combkhlx, combxqfl);
 		}
 	}
 }

@@ -706,6 +706,12 @@ namespace SOLROTIA
 
 		private void FormCustomerFind_Load(object sender, System.EventArgs e)
 		{
+			FillLists(dbc, dataset, combkhly, combhylb, combkhzt, combkhlx, combxqfl);
+		}
+
+		//客户来源、行业类别、客户状态、客户类型、需求分类的下拉列表，添加客户窗口也用
+		internal static void FillLists(DBConnect dbc, DataSet dataset, ComboBox combkhly, ComboBox combhylb, ComboBox combkhzt, ComboBox combkhlx, ComboBox combxqfl)
+		{
 			// Each lookup table fills its dropdown from its first column only. All of them share
 			// one DataSet under distinct table names.
 			dbc.FillDataset("select * from SOLROTIACustomerFrom ","From",dataset);

@@ -342,6 +342,7 @@ namespace SOLROTIA
 			this.combssdq.TabIndex = 21;
 			this.combssdq.Enter += new System.EventHandler(this.combssdq_Enter);
 			this.combssdq.Click += new System.EventHandler(this.combssdq_Enter);
+			this.combssdq.TextChanged += new System.EventHandler(this.combssdq_TextChanged);
 			// label18
 			this.label18.Location = new System.Drawing.Point(366, 184);
 			this.label18.Name = "label18";
@@ -541,6 +542,11 @@ namespace SOLROTIA
 
 		private void cmdok_Click(object sender, System.EventArgs e)
 		{
+			if (combssdq.Text != "" && combssdq.Tag == null)	//手工输入的地区没有编号，先从列表中选择
+			{
+				combssdq_Enter(combssdq, e);
+				return;
+			}
 			// 新的 SQL 以参数传值：OleDb 的参数按顺序对应各个 ?。省市地区存选中地区的编号（combssdq.Tag）。
 			OleDbConnection conn = new OleDbConnection();
 			conn.ConnectionString = Server.ConnectionString;
@@ -596,6 +602,12 @@ namespace SOLROTIA
 				FG_Province.Owner=this;
 				FG_Province.Show();
 			}
+		}
+
+		private void combssdq_TextChanged(object sender, System.EventArgs e)
+		{
+			// FormList 先写 Text 再写 Tag，所以只有从列表选中的地区才在 Tag 里留下编号
+			combssdq.Tag = null;
 		}
 
 		private void FormCustomerAdd_Load(object sender, System.EventArgs e)

@@ -343,6 +343,7 @@ namespace SOLROTIA
 			this.combssdq.TabIndex = 21;
 			this.combssdq.Enter += new System.EventHandler(this.combssdq_Enter);
 			this.combssdq.Click += new System.EventHandler(this.combssdq_Click);
+			this.combssdq.TextChanged += new System.EventHandler(this.combssdq_TextChanged);
 			// label18
 			this.label18.Location = new System.Drawing.Point(366, 184);
 			this.label18.Name = "label18";
@@ -663,10 +664,15 @@ namespace SOLROTIA
 			// the value comes from Tag.
 			if (combssdq.Text != "" && combssdq.Text != "所有")//省市地区 变成传各区域的编码形式
 			{
+				if (combssdq.Tag == null)	//手工输入的地区没有编号，先从列表中选择
+				{
+					combssdq_Click(combssdq, e);
+					return;
+				}
 				sql += " and ";
 				// The region filter compares the region code held in Tag, not the displayed name,
-				// and writes it unquoted. Tag must therefore hold that code whenever the box has
-				// text, or ToString on a null Tag throws.
+				// and writes it unquoted. Typing in the box clears Tag (combssdq_TextChanged), so
+				// text that was not picked from the list opens the picker above instead.
 				sql = sql + "省市地区 =" + combssdq.Tag.ToString() + " ";
 			}
 			if(txtbz.Text!=""&&txtbz.Text!="所有")
@@ -702,6 +708,12 @@ namespace SOLROTIA
                 FG_Province.Owner = this;
                 FG_Province.Show();			
 			}
+		}
+
+		private void combssdq_TextChanged(object sender, System.EventArgs e)
+		{
+			// FormList sets Text before Tag, so only a pick from the list leaves a code in Tag.
+			combssdq.Tag = null;
 		}
 
 		private void FormCustomerFind_Load(object sender, System.EventArgs e)

@@ -44,7 +44,7 @@ namespace SOLROTIA.Tests
         }
 
         [Fact]
-        public void Find_SkipsEmptyAndAll_DoublesQuotes_FiltersOnTheRegionCodeInTag_NewestFirst()
+        public void Find_SkipsEmptyAndAll_DoublesQuotes_OpensThePickerForARegionTypedOverAPick_FiltersOnTheRegionCodeInTag_NewestFirst()
         {
             Db.Fresh();
             Db.Run(Regions);
@@ -60,6 +60,12 @@ namespace SOLROTIA.Tests
                 {
                     Ui.Get<TextBox>(find, "txtkhxm").Text = "O'Neil";
                     Ui.Get<TextBox>(find, "txtgs").Text = "所有";
+                    PickThenType(find.combssdq);
+                    Ui.Click(find, "cmdok");
+                }),
+                Ui.When<FormList>(list => list.Close()),
+                Ui.When<FormCustomerFind>(find =>
+                {
                     find.combssdq.Text = "广州";
                     find.combssdq.Tag = 2L;
                     Ui.Click(find, "cmdok");
@@ -71,6 +77,14 @@ namespace SOLROTIA.Tests
             Assert.DoesNotContain("部门 like", main.curselsqlstr);
             Assert.EndsWith(" order by 客户编号 desc ", main.curselsqlstr);
             Assert.Equal(new[] { "C", "A" }, companies);
+        }
+
+        // A region picked from the list (FormList sets Text, then Tag), then typed over by hand.
+        static void PickThenType(ComboBox region)
+        {
+            region.Text = "湖南";
+            region.Tag = 4L;
+            region.Text = "湖";
         }
 
         [Fact]
@@ -181,18 +195,29 @@ namespace SOLROTIA.Tests
         }
 
         [Fact]
-        public void Add_StoresANameWithAQuoteAsTyped()
+        public void Add_OpensThePickerForARegionTypedOverAPick_StoresANameWithAQuoteAsTyped()
         {
             Db.Fresh();
+            Db.Run(Regions);
             FormCustomer main = null;
             Ui.AsAdmin(m => main = m,
                 Ui.Step(() => Ui.Menu(main, "menuAdd")),
                 Ui.When<FormCustomerAdd>(add =>
                 {
                     Ui.Get<TextBox>(add, "txtkhxm").Text = "O'Neil \"Jr\"";
+                    PickThenType(add.combssdq);
                     Ui.Click(add, "cmdok");
-                }));
-            Assert.Equal("O'Neil \"Jr\"", Db.Scalar("select 客户姓名 from SOLROTIACustomer"));
+                }),
+                Ui.When<FormList>(list =>
+                {
+                    var tree = Ui.Get<TreeView>(list, "treeView1");
+                    Ui.Select(tree, "天河");
+                    Ui.Raise(tree, "OnDoubleClick", EventArgs.Empty);
+                }),
+                Ui.When<FormCustomerAdd>(add => Ui.Click(add, "cmdok")));
+            DataRow row = Db.Rows("select * from SOLROTIACustomer").Rows.Cast<DataRow>().Single();
+            Assert.Equal("O'Neil \"Jr\"", row["客户姓名"]);
+            Assert.Equal(3L, row["省市地区"]);
         }
 
         [Fact]

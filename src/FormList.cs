@@ -185,8 +185,9 @@ namespace SOLROTIA
 		}
 		private void treeView1_DoubleClick(object sender, System.EventArgs e)
 		{
-			// Only leaf nodes can be chosen; a double-click on a branch keeps the popup open.
-			if (this.treeView1.SelectedNode.Nodes.Count != 0)
+			// Only leaf nodes can be chosen; a double-click on a branch, or before any node is
+			// selected, keeps the popup open.
+			if (this.treeView1.SelectedNode == null || this.treeView1.SelectedNode.Nodes.Count != 0)
 				return;
 			// formstr must name the Owner's form type, or the cast fails. Any other value closes
 			// the popup without handing back a choice.

@@ -55,7 +55,7 @@ namespace SOLROTIA
             try
             {
                 if (MyConn.State == System.Data.ConnectionState.Closed || MyConn.State==System.Data.ConnectionState.Broken)
-                { Connect();}
+                { return Connect();}
                 return "ok";
             }
             catch (Exception e)
@@ -103,6 +103,7 @@ namespace SOLROTIA
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                MyConn.Close();
                 return "error";
             }
         }
@@ -132,6 +133,7 @@ namespace SOLROTIA
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                MyConn.Close();
                 return "error";
             }
 
@@ -163,6 +165,7 @@ namespace SOLROTIA
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                MyConn.Close();
                 return "error";
             }
 
@@ -193,6 +196,7 @@ namespace SOLROTIA
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                MyConn.Close();
                 return "error";
             }
 

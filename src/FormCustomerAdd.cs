@@ -342,7 +342,7 @@ namespace SOLROTIA
 			this.combssdq.TabIndex = 21;
 			this.combssdq.Enter += new System.EventHandler(this.combssdq_Enter);
 			this.combssdq.Click += new System.EventHandler(this.combssdq_Enter);
-			this.combssdq.TextChanged += new System.EventHandler(this.combssdq_TextChanged);
+			this.combssdq.TextChanged += new System.EventHandler(FormCustomerFind.combssdq_TextChanged);
 			// label18
 			this.label18.Location = new System.Drawing.Point(366, 184);
 			this.label18.Name = "label18";
@@ -602,12 +602,6 @@ namespace SOLROTIA
 				FG_Province.Owner=this;
 				FG_Province.Show();
 			}
-		}
-
-		private void combssdq_TextChanged(object sender, System.EventArgs e)
-		{
-			// FormList 先写 Text 再写 Tag，所以只有从列表选中的地区才在 Tag 里留下编号
-			combssdq.Tag = null;
 		}
 
 		private void FormCustomerAdd_Load(object sender, System.EventArgs e)

@@ -343,7 +343,7 @@ namespace SOLROTIA
 			this.combssdq.TabIndex = 21;
 			this.combssdq.Enter += new System.EventHandler(this.combssdq_Enter);
 			this.combssdq.Click += new System.EventHandler(this.combssdq_Click);
-			this.combssdq.TextChanged += new System.EventHandler(this.combssdq_TextChanged);
+			this.combssdq.TextChanged += new System.EventHandler(combssdq_TextChanged);
 			// label18
 			this.label18.Location = new System.Drawing.Point(366, 184);
 			this.label18.Name = "label18";
@@ -710,10 +710,11 @@ namespace SOLROTIA
 			}
 		}
 
-		private void combssdq_TextChanged(object sender, System.EventArgs e)
+		//省市地区框的文字一改就清掉编号，添加客户窗口也用
+		internal static void combssdq_TextChanged(object sender, System.EventArgs e)
 		{
 			// FormList sets Text before Tag, so only a pick from the list leaves a code in Tag.
-			combssdq.Tag = null;
+			((ComboBox)sender).Tag = null;
 		}
 
 		private void FormCustomerFind_Load(object sender, System.EventArgs e)

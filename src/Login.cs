@@ -198,60 +198,53 @@ namespace SOLROTIA
 		//处理触发事件方法
 		private void button_ok_Click(object sender, System.EventArgs e)
 		{
-			bool kt=false;
-			string CurUserPwd=null;
 			SymmetricMethod sm;	//获取当前用户授权码用到的实例化对象
 			Reg Registry;
 			if(textBox_user.Text.Trim()=="")	//输入内容检查
 				MessageBox.Show("您没有输入完整的登录信息！","登录提示");
 			else
 			{
-				CurUserPwd=null;
                 // Single quotes in the user name are doubled so a name such as O'Neil stays inside
                 // the literal. The password is not part of the query; it is checked after the row
                 // is fetched.
-                CurUserPwd = CurUserPwd + "select * from SOLROTIAUser where 姓名='" + textBox_user.Text.Trim().Replace("'", "''") + "'";  //加强密码认证的SQL判断语句
-				kt=true;
-				if(kt)
+                string sql = "select * from SOLROTIAUser where 姓名='" + textBox_user.Text.Trim().Replace("'", "''") + "'";  //加强密码认证的SQL判断语句
+				try
 				{
-					try
-					{
-						dbf=new DBFactory();
-						dbc=dbf.CreatConnect();
-						// On a connection or query error the handler returns at once, and the
-						// dialog stays open for another try.
-						dbc.FillDataset (CurUserPwd,"login",dataset);
-					}
-					catch(Exception ex)
-					{
-						MessageBox.Show("数据库连接错误："+ex.Message,"错误");
-						return;
-					}
-					// Exactly one row must match. Zero rows or a duplicated name both reject the
-					// login.
-					if(dataset.Tables["login"].Rows.Count!= 1)
-					{
-						MessageBox.Show("登录信息有误！请从试","错误提示");
-						textBox_password.Clear();
-						textBox_password.Focus();
-					}
+					dbf=new DBFactory();
+					dbc=dbf.CreatConnect();
+					// On a connection or query error the handler returns at once, and the
+					// dialog stays open for another try.
+					dbc.FillDataset (sql,"login",dataset);
+				}
+				catch(Exception ex)
+				{
+					MessageBox.Show("数据库连接错误："+ex.Message,"错误");
+					return;
+				}
+				// Exactly one row must match. Zero rows or a duplicated name both reject the
+				// login.
+				if(dataset.Tables["login"].Rows.Count!= 1)
+				{
+					MessageBox.Show("登录信息有误！请从试","错误提示");
+					textBox_password.Clear();
+					textBox_password.Focus();
+				}
+				else
+				{
+					Server.CurUserPwd=dataset.Tables["login"].Rows[0]["密码"].ToString();
+					// The stored column is compared with the MD5Method.Encrypto value of the
+					// trimmed input, so leading and trailing spaces typed in the password are
+					// ignored.
+					if (Server.CurUserPwd!=MD5Method.Encrypto(textBox_password.Text.Trim()))
+						MessageBox.Show("登录信息有误！密码错误！","连接提示");
 					else
 					{
-						Server.CurUserPwd=dataset.Tables["login"].Rows[0]["密码"].ToString();
-						// The stored column is compared with the MD5Method.Encrypto value of the
-						// trimmed input, so leading and trailing spaces typed in the password are
-						// ignored.
-						if (Server.CurUserPwd!=MD5Method.Encrypto(textBox_password.Text.Trim()))
-							MessageBox.Show("登录信息有误！密码错误！","连接提示");
-						else
-						{
-							sm=new SymmetricMethod ();	//实例化对象
-							Registry=new Reg();
-							Registry.reg();
-							
-							((FormCustomer)this.Owner).Text=Server.SystemName+Server.Curbb;
-							this.Close();
-						}
+						sm=new SymmetricMethod ();	//实例化对象
+						Registry=new Reg();
+						Registry.reg();
+						
+						((FormCustomer)this.Owner).Text=Server.SystemName+Server.Curbb;
+						this.Close();
 					}
 				}
 			}

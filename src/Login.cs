@@ -243,7 +243,7 @@ namespace SOLROTIA
 						Registry=new Reg();
 						Registry.reg();
 						
-						((FormCustomer)this.Owner).Text=Server.SystemName+Server.Curbb;
+						this.Owner.Text=Server.SystemName+Server.Curbb;
 						this.Close();
 					}
 				}
@@ -260,7 +260,7 @@ namespace SOLROTIA
 		private void button_cancel_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
-			((FormCustomer)this.Owner).Close();
+			this.Owner.Close();
 		}
 
 		private void Login_Closed(object sender, System.EventArgs e)

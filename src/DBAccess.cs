@@ -123,8 +123,7 @@ namespace SOLROTIA
                 cmd.Connection = this.MyConn;
                 cmd.CommandText = strsql;
                 da.DeleteCommand = cmd;
-                int i;
-                i = da.DeleteCommand.ExecuteNonQuery();
+                da.DeleteCommand.ExecuteNonQuery();
                 cmd.Dispose();
                 da.Dispose();
                 MyConn.Close();

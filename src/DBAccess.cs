@@ -7,7 +7,7 @@ namespace SOLROTIA
 {
     public class DBAccess : DBConnect
     {
-        //定义连接字符串
+        //定义数据库连接
         private OleDbConnection MyConn;
         //定义数据库连接字符串
         private string MyConnectString;

@@ -247,7 +247,6 @@ namespace SOLROTIA
 				
 				else
 					MessageBox.Show("无法添加，请检查所填数据格式是否正确，网络状况是否良好！");
-				addsql="";
 			}
 			catch(Exception ex)
 			{
@@ -275,7 +274,6 @@ namespace SOLROTIA
 				}
 				else
 					MessageBox.Show("无法完成，请检查所填数据格式是否正确，网络状况是否良好！");
-				xgsql="";
 			}  
 			catch(Exception ex)  
 			{
@@ -289,7 +287,7 @@ namespace SOLROTIA
 			{
 				
 				
-				string sql="";
+				string sql;
 				sql="delete from [SOLROTIACustomerCategory] where 客户类型='"+QuoteSql(curgdid)+"'";
 
 				if(dbc.DeleteBySql(sql) == "ok")		//采用SQL语句方法删除

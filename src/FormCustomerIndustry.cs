@@ -95,9 +95,6 @@ namespace SOLROTIA
 				}
 				else
 					MessageBox.Show("无法添加，请检查所填数据格式是否正确，网络状况是否良好！");
-
-				strsql = "";
-				
 			}
 			catch(Exception err)
 			{
@@ -128,8 +125,6 @@ namespace SOLROTIA
 				}
 				else
 					MessageBox.Show("无法完成，请检查所填数据格式是否正确，网络状况是否良好！");
-
-				strsql = "";
 			}
 			catch(Exception err)
 			{

@@ -170,7 +170,6 @@ namespace SOLROTIA
 		private void 客户类型_Load(object sender, System.EventArgs e)
 		{
 			loaddatagrid();			//装载DataGrig
-			DBConnect dbc = dbf.CreatConnect();
 			// The combo list is filled only here, so it shows the categories as they were when the
 			// form loaded.
 			dbc.FillDataset("select distinct (客户类型) from SOLROTIACustomerCategory ","user",dataset1);

@@ -49,7 +49,6 @@ namespace SOLROTIA
 			//加载数据
 			loaddatagrid();
 			//combo绑定数据
-			DBConnect dbc=dbf.CreatConnect();
 			// The combo box is filled once, at load, so names added later appear in it only after
 			// the form is reopened.
 			dbc.FillDataset("select distinct (行业) from SOLROTIAIndustry ", "user",dataset1);

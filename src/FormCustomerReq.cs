@@ -48,7 +48,6 @@ namespace SOLROTIA
 			//加载数据
 			loaddatagrid();
 			//combo绑定数据
-			DBConnect dbc=dbf.CreatConnect();
 			// Distinct names are read only at load; the combo box does not reflect later changes
 			// until the form is reopened.
 			dbc.FillDataset("select distinct (需求分类) from SOLROTIACustomerReq ", "user",dataset1);

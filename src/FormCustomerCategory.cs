@@ -301,7 +301,7 @@ namespace SOLROTIA
 			}
 			catch(Exception ex)
 			{
-				MessageBox.Show( "出错！没有删除该记录！"+ex.Message.ToString() );
+				MessageBox.Show( "出错！没有删除该记录！"+ex.Message );
 			}
 		}
 

@@ -149,7 +149,7 @@ namespace SOLROTIA
 			}
 			catch(Exception err)
 			{
-				MessageBox.Show("出错！没有删除该记录！" + err.Message.ToString());
+				MessageBox.Show("出错！没有删除该记录！" + err.Message);
 			} 
 		}
 		//填充数据显示框

@@ -17,12 +17,12 @@ namespace SOLROTIA
 		DBFactory dbf=new DBFactory();
 		private System.Data.DataSet dataset;
 		private System.Data.DataSet dataset1;
+		private DBConnect dbc;
+		//定义当前操作记录ID
 		/// <summary>
 		/// curgdid holds the category name from the last clicked row. Edit and delete match on it,
 		/// so all rows with that name change together.
 		/// </summary>
-		private DBConnect dbc;
-		//定义当前操作记录ID
 		private string curgdid;
 
 		private System.Windows.Forms.ComboBox comblb;
